@@ -9,8 +9,7 @@ public 	class GroundManager : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Random.Range with ints excludes the upper bound, so i is 0, 1 or 2 here.
-		int i = Random.Range(0, 3);
+		int i = Random.Range(0, 4);
 		if (i == 0)
 		{
 			Instantiate(GreenGroundPrefab, transform.position, transform.rotation);
@@ -33,8 +32,7 @@ public 	class GroundManager : MonoBehaviour {
 	void Update () {
 		// Steps the spawner 20 units along negative x each frame, then spawns one tile there.
 		transform.position = new Vector3 (transform.position.x - 20 + 0.1f * Time.deltaTime, transform.position.y, transform.position.z);
-		// The same exclusive bound applies, so the i == 3 branch below is never taken.
-		int i = Random.Range(0, 3);
+		int i = Random.Range(0, 4);
 		if (i == 0)
 		{
 			Instantiate(GreenGroundPrefab, transform.position, transform.rotation);

@@ -11,8 +11,7 @@ public class PCubeManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// With integer bounds i is only 0 or 1, so each cube shifts half a unit sideways.
-		int i = Random.Range (0,2);
+		int i = Random.Range (0,3);
 		if (i == 0){
 			// Steps 100 units along negative x per frame before spawning.
 			transform.position = new Vector3 (transform.position.x - 100, transform.position.y, transform.position.z + 0.5f);

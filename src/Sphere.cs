@@ -54,10 +54,9 @@ public class Sphere : MonoBehaviour {
 		if(other.gameObject.CompareTag("YellowCube"))
 		{
 			other.gameObject.SetActive(false);
+			yellowcube.GetComponent<AudioSource> ().Play ();
+			score += 20;
 		}
-		// This sound and the 20 points run for every trigger, not only yellow cubes.
-		yellowcube.GetComponent<AudioSource> ().Play ();
-		score += 20;
 
 		// A purple cube turns all three coloured ground materials gray through the shared
 		// materials.

@@ -11,8 +11,7 @@ public class YCubeManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// With integer bounds i is only 0 or 1, so each cube shifts one unit sideways.
-		int i = Random.Range (0,2);
+		int i = Random.Range (0,3);
 		if (i == 0){
 			// Steps 10 units along negative x per frame before spawning.
 			transform.position = new Vector3 (transform.position.x - 10, transform.position.y, transform.position.z + 1);

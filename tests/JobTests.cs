@@ -13,6 +13,12 @@ public class JobTests
 
 	static Color Shared(GameObject prefab) => prefab.GetComponent<Renderer>().sharedMaterial.color;
 
+	void LayAllTiles()
+	{
+		for (int i = 0; i < 200 && Game.Tags.Take(4).Any(t => GameObject.FindGameObjectsWithTag(t).Length == 0); i++)
+			game.Frame("wait");
+	}
+
 	[Fact]
 	public void StartColoursTheGroundAndLightsAndPlaysTheAmbientSound()
 	{
@@ -64,13 +70,41 @@ public class JobTests
 		}
 	}
 
+	[Fact]
+	public void LandingKeepsTheScoreOnAMatchAndHalvesItOnAMismatch()
+	{
+		LayAllTiles();
+		ball.score = 45;
+		game.Frame("E");
+		game.Frame("GreenGround");
+		Assert.Equal(45, ball.score);
+		Assert.True(ball.ballLand.isPlaying && ball.ballroll.isPlaying && ball.matchsuccess.isPlaying);
+		Assert.False(ball.yellowcube.isPlaying);
+		game.Frame("RedGround");
+		Assert.Equal(23, ball.score);
+		Assert.True(ball.matchfail.isPlaying);
+		game.Frame("GrayGround");
+		Assert.Equal(23, ball.score);
+		Assert.True(ball.ballroll.isPlaying);
+		Assert.False(ball.ballLand.isPlaying);
+	}
 
+	[Fact]
+	public void YellowCubeGivesTwentyAndHides()
+	{
+		var cube = GameObject.FindGameObjectsWithTag("YellowCube").Last();
+		game.Frame("YellowCube");
+		Assert.Equal(120, ball.score);
+		Assert.True(ball.yellowcube.isPlaying);
+		Assert.False(cube.activeSelf);
+	}
 
 	[Fact]
 	public void PurpleCubeHidesAndTurnsTheGroundGray()
 	{
 		var cube = GameObject.FindGameObjectsWithTag("PurpleCube").Last();
 		game.Frame("PurpleCube");
+		Assert.Equal(100, ball.score);
 		Assert.False(cube.activeSelf);
 		Assert.True(ball.purplecube.isPlaying && ball.SpecialMode.isPlaying);
 		Assert.All(new[] { ball.GreenGroundPrefab, ball.RedGroundPrefab, ball.BlueGroundPrefab }, p => Assert.Equal(Color.gray, Shared(p)));
@@ -114,7 +148,29 @@ public class JobTests
 		Assert.True(game.quit);
 	}
 
+	[Fact]
+	public void GroundSpawnerLaysAllFourColoursTwentyApart()
+	{
+		LayAllTiles();
+		var tiles = GameObject.all.Where(g => g.tag.EndsWith("Ground")).ToList();
+		Assert.All(Game.Tags.Take(4), t => Assert.Contains(tiles, g => g.CompareTag(t)));
+		for (int i = 1; i < tiles.Count; i++)
+			Assert.Equal(-20, tiles[i].transform.position.x - tiles[i - 1].transform.position.x, 1);
+	}
 
+	[Fact]
+	public void CubeSpawnersMoveTheirLaneUpDownOrNot()
+	{
+		for (int i = 0; i < 50; i++)
+			game.Frame("wait");
+		foreach (var (tag, step, lane) in new[] { ("YellowCube", -10f, 1f), ("PurpleCube", -100f, 0.5f) })
+		{
+			var cubes = GameObject.all.Where(g => g.CompareTag(tag)).Select(g => g.transform.position).ToList();
+			for (int i = 1; i < cubes.Count; i++)
+				Assert.Equal(step, cubes[i].x - cubes[i - 1].x);
+			Assert.Equal(new[] { -lane, 0, lane }, cubes.Skip(1).Select((p, i) => p.z - cubes[i].z).Distinct().OrderBy(z => z));
+		}
+	}
 
 	[Fact]
 	public void WallsStepFiveAlongMinusX()

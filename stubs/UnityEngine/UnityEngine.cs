@@ -22,7 +22,6 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
-		public static Quaternion identity => new Quaternion();
 	}
 
 	public struct Color
@@ -149,7 +148,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Shader shader;
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { name = source.name; color = source.color; shader = source.shader; }
+		public Material(Material source) { color = source.color; shader = source.shader; }
 	}
 
 	public class Renderer : Component
@@ -200,7 +199,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random(0);
+		static readonly System.Random random = new System.Random(2);
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
 
