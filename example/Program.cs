@@ -99,7 +99,6 @@ public class Game
 		Time.deltaTime = 0.02f * Time.timeScale;
 		foreach (var s in Object.FindObjectsOfType<AudioSource>())
 			s.isPlaying = false;
-		int n = 0;
 		if (System.Enum.IsDefined(typeof(KeyCode), arg))
 			Input.keyDown = System.Enum.Parse<KeyCode>(arg);
 		else if (Tags.Contains(arg))
@@ -116,7 +115,7 @@ public class Game
 			Object.FindObjectOfType<Quit>().Exit();
 		else if (arg == "ClickExits")
 			Object.FindObjectOfType<ClickExit>().ClickExits();
-		else if (arg.StartsWith("change=") && int.TryParse(arg.Substring(7), out n))
+		else if (arg.StartsWith("change=") && int.TryParse(arg.Substring(7), out int n))
 			Object.FindObjectOfType<ChangeScene>().change(n);
 		else
 			System.Console.WriteLine("unknown argument: " + arg);
@@ -139,5 +138,5 @@ public class Game
 	}
 
 	static string Name(Color c) =>
-		c == Color.red ? "red" : c == Color.green ? "green" : c == Color.blue ? "blue" : c == Color.gray ? "gray" : c == Color.white ? "white" : c.ToString();
+		c == Color.red ? "red" : c == Color.green ? "green" : c == Color.blue ? "blue" : c == Color.gray ? "gray" : c == Color.white ? "white" : "other";
 }
