@@ -132,7 +132,7 @@ public class Game
 		var grounds = new[] { ball.GreenGroundPrefab, ball.RedGroundPrefab, ball.BlueGroundPrefab }
 			.Select(p => Name(p.GetComponent<Renderer>().sharedMaterial.color));
 		return $"{arg}: score {ball.score}, ball {Name(look.color)} {look.shader.name}, lights {Name(ball.Light1.color)} {Name(ball.Light2.color)}, "
-			+ $"x {ball.transform.position.x}, velocity {ball.darth.velocity}, camera z {Object.FindObjectOfType<Camera>().transform.position.z}, "
+			+ $"x {ball.transform.position.x}, velocity {ball.rb.velocity}, camera z {Object.FindObjectOfType<Camera>().transform.position.z}, "
 			+ $"scene {Application.loadedLevelName}, time scale {Time.timeScale}, sounds [{string.Join(" ", sounds)}], "
 			+ $"ground {string.Join(" ", grounds)}, " + string.Join(" ", Tags.Select(t => $"{t} {GameObject.FindGameObjectsWithTag(t).Length}"));
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Sphere : MonoBehaviour {
-	public Rigidbody darth;
+	public Rigidbody rb;
 	public Renderer rend; 
 	public Material red;
 	public Material green;
@@ -33,7 +33,7 @@ public class Sphere : MonoBehaviour {
 	// Use this for initialization
 	
 	void Start () {
-		darth = GetComponent<Rigidbody>();
+		rb = GetComponent<Rigidbody>();
 		rend = GetComponent<Renderer>();
 		// Writes to shared materials, so every tile using these materials changes colour,
 		// including existing ones.
@@ -140,17 +140,17 @@ public class Sphere : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.A))
 		{
 			// A and D apply sideways impulses of 3 along the z axis.
-			darth.AddForce(Vector3.forward * -3, ForceMode.Impulse);
+			rb.AddForce(Vector3.forward * -3, ForceMode.Impulse);
 		}
 
 		if (Input.GetKeyDown(KeyCode.D) )
 		{
-			darth.AddForce(Vector3.forward * 3, ForceMode.Impulse);
+			rb.AddForce(Vector3.forward * 3, ForceMode.Impulse);
 		}
 
 		if (Input.GetKeyDown(KeyCode.Space))
 		{
-			darth.AddForce(Vector3.up * 3, ForceMode.Impulse);
+			rb.AddForce(Vector3.up * 3, ForceMode.Impulse);
 			balljump.GetComponent<AudioSource>().Play();
 		}
 

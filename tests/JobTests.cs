@@ -47,12 +47,12 @@ public class JobTests
 	public void SteeringKeysGiveImpulses()
 	{
 		game.Frame("A");
-		Assert.Equal(-3, ball.darth.velocity.z);
+		Assert.Equal(-3, ball.rb.velocity.z);
 		game.Frame("D");
 		game.Frame("D");
-		Assert.Equal(3, ball.darth.velocity.z);
+		Assert.Equal(3, ball.rb.velocity.z);
 		game.Frame("Space");
-		Assert.Equal(3, ball.darth.velocity.y);
+		Assert.Equal(3, ball.rb.velocity.y);
 		Assert.True(ball.balljump.isPlaying);
 	}
 
