@@ -160,8 +160,8 @@ public class Sphere : MonoBehaviour {
 			// match.
 			rend.material.shader = Shader.Find("Specular");
 			rend.material.color = Color.red;
-			Light1.GetComponent<Light>().color = Color.red;
-			Light2.GetComponent<Light>().color = Color.red;
+			Light1.color = Color.red;
+			Light2.color = Color.red;
 			ballcolor.GetComponent<AudioSource>().Play();
 			lightswitch.GetComponent<AudioSource>().PlayDelayed(20);
 		}
@@ -170,8 +170,8 @@ public class Sphere : MonoBehaviour {
 		{
 			rend.material.shader = Shader.Find("Specular");
 			rend.material.color = Color.blue;
-			Light1.GetComponent<Light>().color = Color.blue;
-			Light2.GetComponent<Light>().color = Color.blue;
+			Light1.color = Color.blue;
+			Light2.color = Color.blue;
 			ballcolor.GetComponent<AudioSource>().Play();
 			lightswitch.GetComponent<AudioSource>().PlayDelayed(20);
 		}
@@ -180,8 +180,8 @@ public class Sphere : MonoBehaviour {
 		{
 			rend.material.shader = Shader.Find("Specular");
 			rend.material.color = Color.green;
-			Light1.GetComponent<Light>().color = Color.green;
-			Light2.GetComponent<Light>().color = Color.green;
+			Light1.color = Color.green;
+			Light2.color = Color.green;
 			ballcolor.GetComponent<AudioSource>().Play();
 			lightswitch.GetComponent<AudioSource>().PlayDelayed(20);
 		}
