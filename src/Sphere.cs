@@ -47,7 +47,7 @@ public class Sphere : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Scores each trigger contact and checks the ball's colour against the ground tag.
+	/// Scores yellow cubes and checks the ball's colour against the ground tag.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
